@@ -57,7 +57,8 @@ namespace Survival.Ai.Crab
                 _pause = value;
                 _mover.Pause = _pause;
                 _animator.Pause = _pause;
-                _attacker.enabled = _pause;
+                // Paused: never attacks. Resumed: attacks only if already angry (walker off).
+                _attacker.enabled = !_pause && !_walker.enabled;
             }
         }
 

@@ -1,0 +1,8 @@
+using DefaultNamespace.Survival.Ai.Enemy.ZombieAI;
+
+namespace DefaultNamespace.Survival.Ai.Enemy.ZombieCommando
+{
+    public class ManagerCommando : ManagerZombie
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using DefaultNamespace.Survival.Ai.Enemy.ZombieAI;
+
+namespace DefaultNamespace.Survival.Ai.Enemy.ZombieSwimmerAI
+{
+    public class ManagerSwimmer : ManagerZombie
+    {
+    }
+}

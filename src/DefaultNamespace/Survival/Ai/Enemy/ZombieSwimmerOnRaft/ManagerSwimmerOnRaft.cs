@@ -1,0 +1,11 @@
+using DefaultNamespace.Survival.Ai.Enemy.ZombieAI;
+
+namespace DefaultNamespace.Survival.Ai.Enemy.ZombieSwimmerOnRaft
+{
+    public class ManagerSwimmerOnRaft : ManagerZombie
+    {
+        public ManagerSwimmerOnRaft() : base(true)
+        {
+        }
+    }
+}

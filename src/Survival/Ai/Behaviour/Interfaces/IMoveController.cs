@@ -1,0 +1,7 @@
+namespace Survival.Ai.Behaviour.Interfaces
+{
+    public interface IMoveController
+    {
+        bool InMove { set; }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using Acme.Gui.Interfaces;
+using UnityEngine;
+
+namespace Survival.Widgets.UI.Group
+{
+    /// <summary>
+    /// Base of the window views: starts hidden, Show activates, Hide deactivates then calls back.
+    /// </summary>
+    public abstract class UIWindow : MonoBehaviour, IWindowView
+    {
+        protected void Awake()
+        {
+            gameObject.SetActive(false);
+        }
+
+        public void Show()
+        {
+            gameObject.SetActive(true);
+        }
+
+        public void Hide(Action onComplete)
+        {
+            gameObject.SetActive(false);
+            onComplete?.Invoke();
+        }
+
+        public virtual void Unlisten()
+        {
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Survival.Widgets.UI.Group.Window
+{
+    public class UICraftWindow : UIPanelWindow
+    {
+    }
+}
