@@ -9,11 +9,6 @@ namespace DefaultNamespace
     {
         public bool IsRunning => gameObject.activeSelf;
 
-        private void Awake()
-        {
-            gameObject.SetActive(false);
-        }
-
         public void Run()
         {
             gameObject.SetActive(true);

@@ -52,7 +52,6 @@ namespace Survival.Installers
             Container.Bind<LocalizationManager>().AsSingle();
             Container.Bind<WindowsController>().AsSingle();
             Container.Bind<AdvertiseShow>().AsSingle();
-            Container.Bind<AdvertiseSplash>().AsSingle();
             Container.Bind<MarketController>().AsSingle();
             Container.Bind<GoodsList>().AsSingle();
             Container.Bind<IAPsDataBase>().AsSingle();

@@ -16,11 +16,6 @@ namespace Survival.Views.UIView
         private Action<Goods> _onBuy;
         private Action _onVideo;
 
-        private void Awake()
-        {
-            gameObject.SetActive(false);
-        }
-
         public void SetRecipes(List<Goods> goods, List<IAPItem> iaps)
         {
             Goods = goods;

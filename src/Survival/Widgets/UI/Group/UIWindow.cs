@@ -5,15 +5,10 @@ using UnityEngine;
 namespace Survival.Widgets.UI.Group
 {
     /// <summary>
-    /// Base of the window views: starts hidden, Show activates, Hide deactivates then calls back.
+    /// Base of the window views (created hidden): Show activates, Hide deactivates then calls back.
     /// </summary>
     public abstract class UIWindow : MonoBehaviour, IWindowView
     {
-        protected void Awake()
-        {
-            gameObject.SetActive(false);
-        }
-
         public void Show()
         {
             gameObject.SetActive(true);
