@@ -111,7 +111,7 @@ namespace Zenject
             return this;
         }
 
-        /// The component on a new GameObject named like the type: injected, woken, left inactive (views start hidden).
+        /// The component on a new inactive GameObject named like the type, injected (views start hidden).
         public Binder FromNewComponentOnNewGameObject()
         {
             _newGameObject = true;
@@ -126,8 +126,6 @@ namespace Zenject
             var o = go?.AddComponent(_type) ?? _container.Construct(_type);
             if (_single) _instance = o;
             _container.Inject(o);
-            go?.SetActive(true);
-            go?.SetActive(false);
             return o;
         }
     }
