@@ -80,7 +80,11 @@ namespace Tests
             Assert.Equal(at, Pos(c));
             Assert.False(Get<Attacker>(c).enabled);
             Assert.Equal(LayerMask.NameToLayer("DropContainer"), o.layer);
+            c.Pause();
+            c.Resume();
             Hit(c);
+            TestScene.Frames(2);
+            Assert.Equal((at, 0, false), (Pos(c), Count(c, "Attack"), Get<Attacker>(c).enabled));
             Assert.Equal(1, Count(c, "Die"));
             Assert.Equal(new[] { c }, Destroyed);
             Assert.Equal(10, Exp);

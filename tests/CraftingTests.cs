@@ -183,7 +183,9 @@ namespace Tests
         public void CookAlertOrder()
         {
             var pm = _s.Get<ProcessesManager>();
-            Open(); Cook(0); Alert("NotEnoughProducts");
+            Open(); P.OnCookClick();
+            Assert.IsType<CraftUpgradableManager>(W.Current);
+            Cook(0); Alert("NotEnoughProducts");
             Give(5); pm.StartProcess(99); pm.StartProcess(99);
             Cook(0); Alert("NeedMoreProcesses");
             Assert.Equal(10, Has("Fish"));

@@ -64,6 +64,7 @@ namespace Tests
         {
             var sig = _s.Get<StatusSignals>();
             var bar = _s.Get<UIHudStatusBar>().Statuses;
+            Assert.True(Active<UIHudStatusBar>());
             sig.Show.Fire("X");
             Assert.Contains("X", bar);
             sig.Hide.Fire("X");
@@ -110,7 +111,7 @@ namespace Tests
             Assert.IsType<PurchaseDonePopupManager>(W.Current);
             _s.Get<OnBack>().Fire();
             _s.Get<OnBack>().Fire();
-            Assert.False(panel.gameObject.activeInHierarchy);
+            Assert.False(panel.gameObject.activeSelf);
             panel.OnVideoClick();
             Assert.Single(_s.Get<AdvertiseShow>().Shown, "video bank");
         }

@@ -9,6 +9,11 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
+
+        /// Called on a fresh clone: gives it its own copy of state the original must not share.
+        internal virtual void Cloned()
+        {
+        }
     }
 
     public class Behaviour : Component
@@ -44,11 +49,17 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        private readonly Dictionary<string, bool> _bools = new Dictionary<string, bool>();
+        private Dictionary<string, bool> _bools = new Dictionary<string, bool>();
 
         public float speed { get; set; } = 1f;
         /// The triggers set, for tests.
-        public List<string> Triggers { get; } = new List<string>();
+        public List<string> Triggers { get; private set; } = new List<string>();
+
+        internal override void Cloned()
+        {
+            _bools = new Dictionary<string, bool>(_bools);
+            Triggers = new List<string>(Triggers);
+        }
 
         public void SetTrigger(string name) => Triggers.Add(name);
         public bool HasTrigger(string name) => Triggers.Contains(name);
@@ -59,7 +70,9 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         /// The clips played, for tests.
-        public List<AudioClip> Played { get; } = new List<AudioClip>();
+        public List<AudioClip> Played { get; private set; } = new List<AudioClip>();
+
+        internal override void Cloned() => Played = new List<AudioClip>(Played);
 
         public void PlayOneShot(AudioClip clip) => Played.Add(clip);
     }

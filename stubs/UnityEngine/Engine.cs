@@ -87,6 +87,7 @@ namespace UnityEngine
         }
 
         /// Calls a message (no arguments, any access, in the class or a base) if the target has it.
+        /// An exception it throws is logged and the caller goes on, as in Unity.
         internal static void Send(object target, string message)
         {
             for (var t = target.GetType(); t != null; t = t.BaseType)
@@ -94,7 +95,14 @@ namespace UnityEngine
                 var m = t.GetMethod(message, Declared, Type.EmptyTypes);
                 if (m != null)
                 {
-                    m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
+                    try
+                    {
+                        m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
+                    }
+                    catch (Exception e)
+                    {
+                        Debug.LogError(e);
+                    }
                     return;
                 }
             }

@@ -54,6 +54,7 @@ namespace UnityEngine
                 var copy = (Component)c.MemberwiseClone();
                 copy._id = ++_nextId;
                 copy.gameObject = go;
+                copy.Cloned();
                 if (copy is Behaviour b) b._awoken = b._started = false;
                 go._components.Add(copy);
                 map[c] = copy;

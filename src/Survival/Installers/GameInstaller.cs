@@ -125,11 +125,12 @@ namespace Survival.Installers
         }
 
         /// <summary>
-        /// The HUD's status bar follows the status signals from the start.
+        /// The HUD's status bar is on screen and follows the status signals from the start.
         /// </summary>
         public void Initialize()
         {
             Container.Resolve<StatusManager>().Listen();
+            Container.Resolve<UIHudStatusBar>().gameObject.SetActive(true);
         }
     }
 }

@@ -47,15 +47,9 @@ namespace Survival.Windows
             foreach (var p in _shown) p.Listen();
         }
 
-        // Panels are detached too, so a closed window's panels are hidden (and their steps paused).
         public override void Unlisten()
         {
-            foreach (var p in _shown)
-            {
-                p.Unlisten();
-                p.Detach();
-            }
-
+            foreach (var p in _shown) p.Unlisten();
             base.Unlisten();
         }
     }

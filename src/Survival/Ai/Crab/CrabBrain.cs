@@ -23,6 +23,7 @@ namespace Survival.Ai.Crab
         private Attacker _attacker;
 
         private bool _pause;
+        private bool _dead;
         private bool _inMove;
         private Vector3 _point;
 
@@ -55,10 +56,10 @@ namespace Survival.Ai.Crab
             set
             {
                 _pause = value;
-                _mover.Pause = _pause;
+                _mover.Pause = _pause || _dead;
                 _animator.Pause = _pause;
-                // Paused: never attacks. Resumed: attacks only if already angry (walker off).
-                _attacker.enabled = !_pause && !_walker.enabled;
+                // Paused or dead: never attacks. Resumed: attacks only if already angry (walker off).
+                _attacker.enabled = !_pause && !_walker.enabled && !_dead;
             }
         }
 
@@ -100,6 +101,7 @@ namespace Survival.Ai.Crab
             
             // A fatal hit stops movement and ends attacking.
             var isDie = _mortal.Damage(damage);
+            _dead |= isDie;
             _mover.Pause = isDie;
             _attacker.enabled = !isDie;
 

@@ -118,7 +118,12 @@ namespace Survival.Views.UIPanels
         }
 
         public void OnBackClick() => _onBack?.Invoke();
-        public void OnCookClick() => _onCook?.Invoke();
+
+        /// <summary>The cook button is shown only with a recipe or the new-slot offer.</summary>
+        public void OnCookClick()
+        {
+            if (Recipe != null || OpenNewSlot) _onCook?.Invoke();
+        }
 
         // Each slot shows only the button of its state.
         public void OnBuyClick(int index) => Click(index, Cell.State.EMPTY, _onBuy);

@@ -14,7 +14,7 @@ namespace Survival.Widgets.UI.Group
             gameObject.SetActive(true);
         }
 
-        public void Hide(Action onComplete)
+        public virtual void Hide(Action onComplete)
         {
             gameObject.SetActive(false);
             onComplete?.Invoke();
