@@ -64,7 +64,7 @@ namespace Tests
                 Assert.NotSame(S.Get<EnemyModels>().Get(uids[i]), m.GetModel);
             }
             Assert.Equal(8, S.Get<AnalyticsManager>().Events.Count(e => e.Name == "fight.start"));
-            Assert.Equal(uids.Skip(1), created.Select(m => m.GetTruncateUid));
+            Assert.Equal(uids, created.Select(m => m.GetTruncateUid));
             Assert.Null(F.Create("", TypeManager.Crab));
         }
 
@@ -246,6 +246,22 @@ namespace Tests
                 S.Get<EnemyActionDone>().Fire(p.GetUid, t);
             }
             Assert.Equal(new[] { 0, 1, 0, 2, 0, 3, 7 }, p.Steps);
+        }
+
+        [Fact]
+        public void NoAttackComponentStartsAndDies()
+        {
+            var o = new GameObject("Unarmed");
+            o.AddComponent<UniversalMove>();
+            o.AddComponent<BaseDamageableView>();
+            o.AddComponent<DropContainerComponent>();
+            var p = new Probe();
+            S.Context.Container.Inject(p);
+            p.Initialiaze(o, S.Get<EnemyModels>().Get("Zombie"));
+            p.StartEnemy();
+            p.DoDamage(100);
+            Assert.Equal(new IEnemyManager[] { p }, Destroyed);
+            Assert.Equal(20, Exp);
         }
     }
 }

@@ -52,6 +52,7 @@ namespace Survival.Ai.Crab
         public void StartEnemy()
         {
             _analytics.Event("fight.start");
+            _enemyCreate.Fire(this);
         }
 
         public void DoDamage(float damage)

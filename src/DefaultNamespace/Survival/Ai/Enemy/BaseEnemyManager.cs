@@ -63,8 +63,8 @@ namespace DefaultNamespace.Survival.Ai.Enemy
         public GameObject GetObject => _obj;
 
         /// <summary>
-        /// Components are fetched here before StartEnemy uses them. _attack may be null: Listen and
-        /// Pause check for that, StartEnemy does not.
+        /// Components are fetched here before StartEnemy uses them. _attack may be null: Listen,
+        /// StartEnemy, Pause and OnDie check for that.
         /// </summary>
         public void Initialiaze(GameObject obj, EnemyModel model)
         {
@@ -91,7 +91,7 @@ namespace DefaultNamespace.Survival.Ai.Enemy
             _markerForSequence = 0;
             _isDie = false;
             _move.SetUid(GetUid);
-            _attack.SetUid(GetUid);
+            _attack?.SetUid(GetUid);
             _damageable.SetModel(_model);
             _enemyCreate.Fire(this);
 
@@ -178,7 +178,7 @@ namespace DefaultNamespace.Survival.Ai.Enemy
             _addExpirience.Fire(GetModel.Exp);
             _enemyFabric.Destroy(_obj.GetInstanceID());
 
-            _attack.Unlisten();
+            _attack?.Unlisten();
         }
 
         public void Clear()
