@@ -239,7 +239,7 @@ namespace Tests
             var z = Zombie();
             var p = new Probe();
             S.Context.Container.Inject(p);
-            p.Initialiaze(z.GetObject, z.GetModel);
+            p.Initialize(z.GetObject, z.GetModel);
             p.StartEnemy();
             foreach (var t in new[] { Done, Done, Fail, AddAction, AddAction, Done, Done, Fail })
             {
@@ -257,7 +257,7 @@ namespace Tests
             o.AddComponent<DropContainerComponent>();
             var p = new Probe();
             S.Context.Container.Inject(p);
-            p.Initialiaze(o, S.Get<EnemyModels>().Get("Zombie"));
+            p.Initialize(o, S.Get<EnemyModels>().Get("Zombie"));
             p.StartEnemy();
             p.DoDamage(100);
             Assert.Equal(new IEnemyManager[] { p }, Destroyed);

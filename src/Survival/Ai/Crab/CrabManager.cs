@@ -40,7 +40,7 @@ namespace Survival.Ai.Crab
 
         public void Clear() => _brain.Clear();
 
-        public void Initialiaze(GameObject obj, EnemyModel model)
+        public void Initialize(GameObject obj, EnemyModel model)
         {
             _obj = obj;
             // Cloned so this enemy never changes the shared asset entry.

@@ -118,12 +118,12 @@ namespace Survival.Ai.Enemy
             }
         }
 
-        public void StartDieAnimation(string uid, float delay, Action endAnimation = null)
+        public void StartDieAnimation(string trigger, float delay, Action endAnimation = null)
         {
             var animator = GetComponent<Animator>();
             if (animator != null)
             {
-                animator.SetTrigger(uid);
+                animator.SetTrigger(trigger);
             }
             
             // Without a callback only the trigger is set and no timer starts.

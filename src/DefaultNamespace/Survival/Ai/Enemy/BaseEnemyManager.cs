@@ -66,7 +66,7 @@ namespace DefaultNamespace.Survival.Ai.Enemy
         /// Components are fetched here before StartEnemy uses them. _attack may be null: Listen,
         /// StartEnemy, Pause and OnDie check for that.
         /// </summary>
-        public void Initialiaze(GameObject obj, EnemyModel model)
+        public void Initialize(GameObject obj, EnemyModel model)
         {
             _obj = obj;
             _move = _obj.GetComponent<IEnemyMove>();
@@ -149,13 +149,13 @@ namespace DefaultNamespace.Survival.Ai.Enemy
             switch (type)
             {
                 case TypeEndAction.Done:
-                    _markerForSequence = _sequence[currentStepIndex].TranstionWhenDone;
+                    _markerForSequence = _sequence[currentStepIndex].TransitionWhenDone;
                     break;
                 case TypeEndAction.Fail:
-                    _markerForSequence = _sequence[currentStepIndex].TranstionWhenFail;
+                    _markerForSequence = _sequence[currentStepIndex].TransitionWhenFail;
                     break;
                 case TypeEndAction.AddAction:
-                    _markerForSequence = _sequence[currentStepIndex].TranstionWhenAddAction;
+                    _markerForSequence = _sequence[currentStepIndex].TransitionWhenAddAction;
                     break;
             }
 
@@ -268,10 +268,10 @@ namespace DefaultNamespace.Survival.Ai.Enemy
             _dropContainer.enabled = true;
             _obj.layer = LayerMask.NameToLayer("DropContainer");
 
-            var colider = _obj.GetComponent<CapsuleCollider>();
-            if (colider != null)
+            var collider = _obj.GetComponent<CapsuleCollider>();
+            if (collider != null)
             {
-                colider.isTrigger = true;
+                collider.isTrigger = true;
             }
 
             var controller = _obj.GetComponent<CharacterController>();

@@ -96,7 +96,7 @@ namespace DefaultNamespace.Survival.Ai.Enemy
             newEnemy.tag = "Enemy";
             newEnemy.layer = LayerMask.NameToLayer("Enemy");
 
-            // Null when the uid is missing from EnemyModels, and Initialiaze then fails on Clone.
+            // Null when the uid is missing from EnemyModels, and Initialize then fails on Clone.
             EnemyModel model = _enemy.Get(uid);
             IEnemyManager enemy = GetManager(typeManager);
 
@@ -116,7 +116,7 @@ namespace DefaultNamespace.Survival.Ai.Enemy
 
             // Initialised before registering and starting, because StartEnemy relies on the object
             // and model set here.
-            enemy.Initialiaze(newEnemy, model);
+            enemy.Initialize(newEnemy, model);
             // Dictionary.Add throws on a duplicate key. Instance ids are unique among live
             // objects.
             _enemies.Add(newEnemy.GetInstanceID(), enemy);

@@ -7,29 +7,29 @@ namespace DefaultNamespace.Survival.Ai.Enemy
     public class Step
     {
         public int Id;
-        public int TranstionWhenDone;
-        public int TranstionWhenFail;
-        public int TranstionWhenAddAction;
+        public int TransitionWhenDone;
+        public int TransitionWhenFail;
+        public int TransitionWhenAddAction;
 
-        public Step(int id, int transtionWhenDone)
+        public Step(int id, int transitionWhenDone)
         {
             this.Id = id;
-            this.TranstionWhenDone = transtionWhenDone;
+            this.TransitionWhenDone = transitionWhenDone;
         }
 
-        public Step(int id, int transtionWhenDone, int transtionWhenFail)
+        public Step(int id, int transitionWhenDone, int transitionWhenFail)
         {
             this.Id = id;
-            this.TranstionWhenDone = transtionWhenDone;
-            this.TranstionWhenFail = transtionWhenFail;
+            this.TransitionWhenDone = transitionWhenDone;
+            this.TransitionWhenFail = transitionWhenFail;
         }
 
-        public Step(int id, int transtionWhenDone, int transtionWhenFail, int transtionWhenAddAction)
+        public Step(int id, int transitionWhenDone, int transitionWhenFail, int transitionWhenAddAction)
         {
             this.Id = id;
-            this.TranstionWhenDone = transtionWhenDone;
-            this.TranstionWhenFail = transtionWhenFail;
-            this.TranstionWhenAddAction = transtionWhenAddAction;
+            this.TransitionWhenDone = transitionWhenDone;
+            this.TransitionWhenFail = transitionWhenFail;
+            this.TransitionWhenAddAction = transitionWhenAddAction;
         }
     }
 }

@@ -81,12 +81,12 @@ namespace DefaultNamespace.Survival.Ai.Enemy
         {
         }
 
-        public void SetUid(string uidl)
+        public void SetUid(string uid)
         {
-            _uid = uidl;
+            _uid = uid;
         }
 
-        public void StartAnimation(string uid, Action endAnimation = null)
+        public void StartAnimation(string trigger, Action endAnimation = null)
         {
             if (_isStop)
                 return;
@@ -96,7 +96,7 @@ namespace DefaultNamespace.Survival.Ai.Enemy
             var animator = GetAnimator();
             if (animator != null)
             {
-                animator.SetTrigger(uid);
+                animator.SetTrigger(trigger);
             }
         }
 

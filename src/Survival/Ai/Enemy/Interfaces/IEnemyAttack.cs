@@ -8,6 +8,6 @@ namespace Survival.Ai.Enemy.Interfaces
         void SetUid(string uid);
         void Listen();
         void Unlisten();
-        void StartAnimation(string uid, Action endAnimation);
+        void StartAnimation(string trigger, Action endAnimation);
     }
 }

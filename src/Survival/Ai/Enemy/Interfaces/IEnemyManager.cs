@@ -9,7 +9,7 @@ namespace Survival.Ai.Enemy.Interfaces
         string GetTruncateUid { get; }
         EnemyModel GetModel { get; }
         GameObject GetObject { get; }
-        void Initialiaze(GameObject obj, EnemyModel model);
+        void Initialize(GameObject obj, EnemyModel model);
         void StartEnemy();
         void DoDamage(float damage);
         void Pause();
