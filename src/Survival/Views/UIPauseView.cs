@@ -18,7 +18,7 @@ namespace Survival.Views
 
         public void SetVibration(bool value) => Vibration = value;
         public void SetGraphics(int value) => Graphics = value;
-        public void SetSensivity(float value) => Sensitivity = value;
+        public void SetSensitivity(float value) => Sensitivity = value;
         public void SetVolume(float value) => Volume = value;
 
         public void Listen(Action onClose, Action<float> onVolume, Action<float> onSensitivity, Action onLanguage,

@@ -47,7 +47,7 @@ namespace Survival.Windows
             _view.SetGraphics(_settings.Graphics);
             // The stored sensitivity is offset by 0.5 from the slider; a stored value of 1.0 shows
             // as 0.5. OnSensitivity adds the offset back.
-            _view.SetSensivity(_settings.Sensitivity - 0.5f);
+            _view.SetSensitivity(_settings.Sensitivity - 0.5f);
             _view.SetVolume(_settings.Volume);
 
             // The view values are set before the base Show runs, so the window opens already
@@ -71,10 +71,10 @@ namespace Survival.Windows
             // Open time is recorded when listening starts; OnClose reports the elapsed seconds.
             _openTime = DateTime.Now;
             _view.Listen(OnClose, OnVolume, OnSensitivity, OnLanguage, 
-                OnVibrate, OnGraphics, OnRestoreP);
+                OnVibrate, OnGraphics, OnRestorePurchases);
         }
 
-        private void OnRestoreP()
+        private void OnRestorePurchases()
         {
             _transitions.Alert.Fire("RestorePurchases");
         }

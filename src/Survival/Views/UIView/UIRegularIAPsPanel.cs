@@ -16,7 +16,7 @@ namespace Survival.Views.UIView
         private Action<Goods> _onBuy;
         private Action _onVideo;
 
-        public void SetRecipes(List<Goods> goods, List<IAPItem> iaps)
+        public void SetGoods(List<Goods> goods, List<IAPItem> iaps)
         {
             Goods = goods;
             Iaps = iaps;

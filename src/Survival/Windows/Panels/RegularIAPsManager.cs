@@ -44,7 +44,7 @@ namespace Survival.Windows.Panels
 		private readonly Transitions _transitions;
 		private readonly Loading _loading;
 		private readonly DublonSignals _dublonSignals;
-		private readonly List<Goods> _recipes;
+		private readonly List<Goods> _coinPacks;
 		private readonly List<IAPItem> _iaps;
 
 		private readonly IDataService _dataService;
@@ -57,19 +57,19 @@ namespace Survival.Windows.Panels
 			MarketController marketController,
 			AdvertiseShow advertise, DublonSignals dublonSignals,
 			IDataService dataService,
-			Transitions transitions, Loading _loading)
+			Transitions transitions, Loading loading)
 		{
 			_view = view;
 			_goods = goods;
 			_marketController = marketController;
 			_advertise = advertise;
 			_transitions = transitions;
-			this._loading = _loading;
+			_loading = loading;
 			_dublonSignals = dublonSignals;
 			_dataService = dataService;
 
 			// Only goods whose uid contains "nuclear_coins" are offered as coin packs.
-			_recipes = goods.All.ToList().FindAll(x => x.Uid.Contains("nuclear_coins"));
+			_coinPacks = goods.All.ToList().FindAll(x => x.Uid.Contains("nuclear_coins"));
 			_iaps = iaps.GetAll().ToList();
 		}
 
@@ -92,7 +92,7 @@ namespace Survival.Windows.Panels
 		{
 			OnOpen();
 			_view.Attach(parent);
-			_view.SetRecipes(_recipes, _iaps);
+			_view.SetGoods(_coinPacks, _iaps);
 		}
 
 		public void Detach()
@@ -133,14 +133,14 @@ namespace Survival.Windows.Panels
 			_transitions.PurchaseDone.Fire(goods);
 		}
 
-		private void OnBuy(Goods obj)
+		private void OnBuy(Goods goods)
 		{
 			if (!_advertise.NoInternet())
 			{
 				_loading.Run();
 			}
 
-			_marketController.Buy(obj, OnBuyComplete, OnFail);
+			_marketController.Buy(goods, OnBuyComplete, OnFail);
 		}
 
 		private void OnFail()
@@ -148,14 +148,14 @@ namespace Survival.Windows.Panels
 			_loading.Stop();
 		}
 
-		private void OnBuyComplete(Goods obj)
+		private void OnBuyComplete(Goods goods)
 		{
 			_loading.Stop();
 			// Rewards are granted and the popup opened only for the first completed purchase until
 			// the next Listen.
 			if (!_isOpen)
 			{
-				foreach (var reward in obj.Reward)
+				foreach (var reward in goods.Reward)
 				{
 					if (reward.Product.Uid.Equals("nuclear_coins"))
 					{
@@ -165,7 +165,7 @@ namespace Survival.Windows.Panels
 					}
 				}
 
-				_transitions.PurchaseDone.Fire(obj);
+				_transitions.PurchaseDone.Fire(goods);
 				_isOpen = true;
 			}
 		}
@@ -183,7 +183,7 @@ namespace Survival.Windows.Panels
 
 			// Available charges are 0 to 3; e.g. a timer of 50000 gives (int)(50000 / 86400 * 3) =
 			// 1.
-			_videoTimerFinish = (int)(_timer / (float)VIDEO_TIME_FULL_RESTORE * 3f);
+			_videoTimerFinish = (int)(_timer / VIDEO_TIME_FULL_RESTORE * VIDEO_MAX_SHOW);
 			_view.VideoCell.SwitchTimer(_videoTimerFinish);
 			_view.VideoCell.Activate(_videoTimerFinish > 0);
 
