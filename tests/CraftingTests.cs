@@ -76,11 +76,11 @@ namespace Tests
             _s.Get<RecipeSelect>().Listen(r => fired = r);
             foreach (var cancel in new[] { "", "Nope" })
             {
-                m.FocusOnRecipie("Rope"); m.FocusOnRecipie(cancel); Open("Recipes");
+                m.FocusOnRecipe("Rope"); m.FocusOnRecipe(cancel); Open("Recipes");
                 Assert.Equal(-1, v.Focused);
                 Back();
             }
-            m.FocusOnRecipie("Rope"); Open("Recipes");
+            m.FocusOnRecipe("Rope"); Open("Recipes");
             Assert.Equal(new[] { "Axe", "Rope" }, v.Recipes.Select(r => r.Uid));
             Assert.Equal(1, v.Focused);
             v.OnSlotClick(1);

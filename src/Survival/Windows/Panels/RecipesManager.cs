@@ -51,7 +51,7 @@ namespace Survival.Windows.Panels
 			_view.Listen(OnSlot);
 			_view.SetRecipes(_recipes);
 			_view.Deselect();
-			// A focus requested through FocusOnRecipie is applied once on the next Listen, then
+			// A focus requested through FocusOnRecipe is applied once on the next Listen, then
 			// cleared; -1 means no pending focus.
 			if (_index != -1)
 			{
@@ -74,7 +74,7 @@ namespace Survival.Windows.Panels
 			_onSelect.Fire(_recipes[index]);
 		}
 
-		public void FocusOnRecipie(string value)
+		public void FocusOnRecipe(string value)
 		{
 			if (string.IsNullOrEmpty(value))
 			{

@@ -63,7 +63,7 @@ namespace Survival.Windows.Panels
         private LongEntry[] _cellConditions;
         private LongEntry[] _cellTimestamps;
         private LongEntry[] _cellDurations;
-        private LongEntry _recipe;
+        private LongEntry _nextSlot;
         /*
          * Количество изготовленных для этого конкретного уровня
          */
@@ -198,7 +198,7 @@ namespace Survival.Windows.Panels
 
                     // 10,000,000 ticks make one second, so 25,000,000 remaining ticks display as 2
                     // seconds.
-                    var seconds = (int) (delta / 10000000);
+                    var seconds = (int) (delta / TimeSpan.TicksPerSecond);
                     _view.SetTimer(i, seconds);
                     _speedUpCost[i] = Cost.GetInt(seconds);
                     _view.SetCostSpeedUp(i, _speedUpCost[i]);
@@ -366,18 +366,18 @@ namespace Survival.Windows.Panels
             _cellConditions[index].Value = (long) Cell.State.IN_PROGRESS;
             var duration = recipe.Duration;
 
-            var resourse = _instance.Name + ".Cook." + recipe.Result[0].Thing.Uid;
+            var resource = _instance.Name + ".Cook." + recipe.Result[0].Thing.Uid;
             
             foreach (var ingredient in recipe.Consume)
             {
                 _container.Remove(ingredient.Thing, ingredient.Amount);
             }
             
-            _statisticsInc.Fire(resourse);
+            _statisticsInc.Fire(resource);
 
             // Recipe.Duration is in seconds and is stored as ticks, so a duration of 30 becomes
             // 300,000,000.
-            _cellDurations[index].Value = duration * 10000000L;
+            _cellDurations[index].Value = duration * TimeSpan.TicksPerSecond;
             _cellTimestamps[index].Value = DateTime.Now.Ticks;
             _instance.Manufacture.Recipe = null;
             _recipeReset.Fire();
@@ -441,7 +441,7 @@ namespace Survival.Windows.Panels
         private void RefreshSlot(int index)
         {
             var value = (int) _cellConditions[index].Value;
-            _view.RefreshSlot(index, (int) _cellConditions[index].Value);
+            _view.RefreshSlot(index, value);
 
             switch (value)
             {
@@ -470,11 +470,11 @@ namespace Survival.Windows.Panels
                 return;
             }
             
-            var startIndex = FindByOrded(0);
+            var startIndex = FindByOrder(0);
             D.Plain("Max = " + startIndex).Green.Log();
             if (index == startIndex)
             {
-                var waitIndex = FindByOrded(1);
+                var waitIndex = FindByOrder(1);
                 D.Plain("Second = " + waitIndex).Green.Log();
                 DeleteProcess(waitIndex);
                 StartProcess(startIndex);
@@ -493,11 +493,11 @@ namespace Survival.Windows.Panels
                 return;
             }
             
-            var startIndex = FindByOrded(0);
+            var startIndex = FindByOrder(0);
             D.Plain("Max = " + startIndex).Green.Log();
             if (index == startIndex)
             {
-                var waitIndex = FindByOrded(1);
+                var waitIndex = FindByOrder(1);
                 D.Plain("Second = " + waitIndex).Green.Log();
                 DeleteProcess(startIndex);
                 StartProcess(waitIndex);
@@ -507,7 +507,7 @@ namespace Survival.Windows.Panels
         /*
          * Найти в каком слоте осталось больше всех времени и вернуть его индекс
          */
-        private int FindByOrded(int index)
+        private int FindByOrder(int index)
         {
             var deltas = new long[_cellDurations.Length];
             for (var i = 0; i < deltas.Length; i++)
@@ -529,13 +529,13 @@ namespace Survival.Windows.Panels
             var time = _cellDurations[index].Value - (DateTime.Now.Ticks - _cellTimestamps[index].Value);
             // ProcessesManager works in whole seconds, so the tick values are divided by
             // 10,000,000; start and remove must round the same way to match.
-            _processesManager.StartProcess(time / 10000000);
+            _processesManager.StartProcess(time / TimeSpan.TicksPerSecond);
         }
         
         private void DeleteProcess(int index)
         {
             var time = _cellDurations[index].Value - (DateTime.Now.Ticks - _cellTimestamps[index].Value);
-            _processesManager.RemoveProcessByTime(time/ 10000000);
+            _processesManager.RemoveProcessByTime(time / TimeSpan.TicksPerSecond);
         }
         
         private int ProcessesCount()
@@ -589,7 +589,7 @@ namespace Survival.Windows.Panels
             _cellConditions = _instance.Data.Where(d => d.Key.Contains("Cell")).ToArray();
             _cellTimestamps = _instance.Data.Where(d => d.Key.Contains("Timestamp")).ToArray();
             _cellDurations = _instance.Data.Where(d => d.Key.Contains("Duration")).ToArray();
-            _recipe = _instance.Data.FirstOrDefault(d => d.Key.Equals("Recipie"));
+            _nextSlot = _instance.Data.FirstOrDefault(d => d.Key.Equals("Recipie"));
             _processCount = _instance.Data.FirstOrDefault(d => d.Key.Equals("ProcessCount"));
             _level = _instance.Data.FirstOrDefault(d => d.Key.Equals("Level"));
         }
@@ -604,7 +604,7 @@ namespace Survival.Windows.Panels
             {
                 if (_cellConditions[i].Value == (long) Cell.State.COMPLETED)
                 {
-                    _recipe.Value = i;
+                    _nextSlot.Value = i;
                     return;
                 }
             }
@@ -624,7 +624,7 @@ namespace Survival.Windows.Panels
                 }
             }
 
-            _recipe.Value = index;
+            _nextSlot.Value = index;
         }
 
         private void RefreshUpgradePanel()
