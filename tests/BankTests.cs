@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Issue 7: the bank window opened through the installer's windows controller.
+    // The bank window opened through the installer's windows controller.
     public class BankTests
     {
         private const string TimerKey = "iaps.video.timer";

@@ -24,7 +24,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Issue 6 on the installer's Smokehouse: slot 1 open, 2..4 locked.
+    // Crafting on the installer's Smokehouse: slot 1 open, 2..4 locked.
     public class CraftingTests
     {
         private const long Sec = 10000000;

@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Issue 5 through the installer's windows controller.
+    // Windows opened through the installer's windows controller.
     public class WindowTests
     {
         private readonly TestScene _s = new TestScene();
