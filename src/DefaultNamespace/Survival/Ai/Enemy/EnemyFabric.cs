@@ -29,7 +29,7 @@ namespace DefaultNamespace.Survival.Ai.Enemy
     public class EnemyFabric : IInitializable
     {
         private readonly UIModelEnemy _modelEnemy;
-        private readonly EnemyModels _enemy;
+        private readonly EnemyModels _enemyModels;
         private readonly DiContainer _di;
         private readonly HealthBarManager _barManager;
 
@@ -46,11 +46,11 @@ namespace DefaultNamespace.Survival.Ai.Enemy
 
         private Dictionary<int, IEnemyManager> _enemies;
 
-        public EnemyFabric(UIModelEnemy modelEnemy, EnemyModels enemy, HealthBarManager barManager, DiContainer di,
+        public EnemyFabric(UIModelEnemy modelEnemy, EnemyModels enemyModels, HealthBarManager barManager, DiContainer di,
             StatisticsInc statisticsInc, DropContainerManager containerManager, EnemyDestroy enemyDestroy, GameTimer gameTimer)
         {
             _modelEnemy = modelEnemy;
-            _enemy = enemy;
+            _enemyModels = enemyModels;
             _di = di;
             _barManager = barManager;
             _statisticsInc = statisticsInc;
@@ -97,7 +97,7 @@ namespace DefaultNamespace.Survival.Ai.Enemy
             newEnemy.layer = LayerMask.NameToLayer("Enemy");
 
             // Null when the uid is missing from EnemyModels, and Initialize then fails on Clone.
-            EnemyModel model = _enemy.Get(uid);
+            EnemyModel model = _enemyModels.Get(uid);
             IEnemyManager enemy = GetManager(typeManager);
 
             // The drop container is added disabled and enabled only on death, when the body
