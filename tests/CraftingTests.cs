@@ -209,9 +209,9 @@ namespace Tests
         {
             var ends = (List<long>)typeof(ProcessesManager).GetField("_ends", BindingFlags.NonPublic | BindingFlags.Instance)
                 .GetValue(_s.Get<ProcessesManager>());
-            void Check(int recipie, params int[] left)
+            void Check(int nextSlot, params int[] left)
             {
-                Assert.Equal(recipie, D("Recipie").Value);
+                Assert.Equal(nextSlot, D("Recipie").Value);
                 Assert.Equal(left, ends.Select(e => (int)(e - DateTime.Now.Ticks / Sec + 9) / 30 * 30));
             }
 
